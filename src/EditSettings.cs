@@ -34,6 +34,7 @@ namespace JalraLix
         private TextBox SettingsFileTextbox;
         private CheckBox AutoLoadSettingsCheckBox;
         private Button SetAutoLoadFilnameButton;
+        private bool LogToFileWhenOpened = Properties.Settings.Default.LogToFile;
 
         #region Windows Form Designer generated code
 
@@ -320,10 +321,9 @@ namespace JalraLix
 
         private void LoggingCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            // Only warns when logging goes from off to on in the saved settings; the binding
-            // writes LogToFile on OnPropertyChanged, so this check may already see the new value
-            // by the time it runs.
-            if (LoggingCheckBox.Checked && !Properties.Settings.Default.LogToFile)
+            // Only warns when logging goes from off to on against the settings as they were when
+            // the dialog opened; the binding writes LogToFile on OnPropertyChanged, before this runs.
+            if (LoggingCheckBox.Checked && !LogToFileWhenOpened)
             {
                 MessageBox.Show("Please terminate and restart JalraLix to begin logging",
                 "Notice", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

@@ -20,7 +20,8 @@ namespace JalraLix
         /// <summary>
         /// Takes the values of the settings file chosen in the settings dialog, which holds the
         /// &lt;setting name="..."&gt;&lt;value&gt;...&lt;/value&gt;&lt;/setting&gt; elements of a
-        /// saved user.config. Names that are no setting here are passed over.
+        /// saved user.config. Names that are no setting here, and empty values, which a saved
+        /// user.config holds for settings left at their defaults, are passed over.
         /// </summary>
         internal static void LoadSettingsFile()
         {
@@ -30,13 +31,19 @@ namespace JalraLix
             try
             {
                 XmlDocument doc = new XmlDocument();
-                doc.Load(settings.AutoLoadSettingsFilePath);
+                // The source history is stored with '\0' separators, which user.config holds as
+                // character references that strict XML refuses.
+                XmlReaderSettings readerSettings = new XmlReaderSettings();
+                readerSettings.CheckCharacters = false;
+                using (XmlReader reader = XmlReader.Create(settings.AutoLoadSettingsFilePath, readerSettings))
+                    doc.Load(reader);
                 foreach (XmlElement setting in doc.GetElementsByTagName("setting"))
                 {
                     SettingsProperty property = settings.Properties[setting.GetAttribute("name")];
-                    if (property != null)
+                    string value = setting["value"].InnerText;
+                    if (property != null && value != "")
                         settings[property.Name] = TypeDescriptor.GetConverter(property.PropertyType)
-                            .ConvertFromInvariantString(setting["value"].InnerText);
+                            .ConvertFromInvariantString(value);
                 }
             }
             catch (Exception e)

@@ -51,8 +51,8 @@ namespace JalraLix.ArticleList
         /// <summary>
         /// Order matters: the combo box must exist before sources are added to it, and the history
         /// array is sized from its item count, so Populate must run before InitializeHistory, and
-        /// LoadHistory after it. If the saved source name matches no source, nothing is selected,
-        /// currentSourceIndex stays -1 and Make stays disabled.
+        /// LoadHistory after it. If the saved source name matches no source, the first source is
+        /// selected.
         /// </summary>
         public ListControl(IOwner owner)
         {
@@ -76,6 +76,8 @@ namespace JalraLix.ArticleList
                 // fire off a selection-changed event
                 SourceKindComboBox.Text = src; 
             }
+            else if (SourceKindComboBox.Items.Count > 0)
+                SourceKindComboBox.SelectedIndex = 0;
         }
 
         private ListControl.IOwner Owner_;
@@ -267,10 +269,10 @@ namespace JalraLix.ArticleList
 
         public void Sort()
         {
-            // Switching Sorted on sorts the current items once. Switching it off keeps that order,
-            // so items added later are appended unsorted. The sorted check box is left unchanged.
+            // Switching Sorted on sorts the current items once; afterwards sorting follows the
+            // sorted check box, so with the box unchecked items added later are appended unsorted.
             lbArticles.Sorted = true;
-            lbArticles.Sorted = false;
+            lbArticles.Sorted = SortedCheckBox.Checked;
             boolListIsNotSaved_ = true;
             UpdateNumberOfArticles();
             Owner_.UpdateButtons();
@@ -430,6 +432,7 @@ namespace JalraLix.ArticleList
 
         public void AddArticle(string name)
         {
+            boolListIsNotSaved_ = true;
             ListBox.ObjectCollection c = lbArticles.Items;
             // Unsorted: a linear duplicate check, then append.
             if (!lbArticles.Sorted)
@@ -666,7 +669,8 @@ namespace JalraLix.ArticleList
             if (txtNewArticle.Text == "")
                 return;
             AddArticle(txtNewArticle.Text);
-
+            UpdateNumberOfArticles();
+            Owner_.UpdateButtons();
         } // end btnAdd_Click
 
         /// <summary>
@@ -790,6 +794,7 @@ namespace JalraLix.ArticleList
         private System.Windows.Forms.Button btnArticlesListClear;
         private System.Windows.Forms.Button btnRemoveArticle;
         private System.Windows.Forms.Button btnMakeList;
+        private System.Windows.Forms.Button StopButton;
         private System.Windows.Forms.ComboBox SourceKindComboBox;
         private System.Windows.Forms.OpenFileDialog openListDialog;
         private System.Windows.Forms.SaveFileDialog saveListDialog;
@@ -825,6 +830,7 @@ namespace JalraLix.ArticleList
             this.lbArticles = new System.Windows.Forms.ListBox();
             this.btnArticlesListSave = new System.Windows.Forms.Button();
             this.btnMakeList = new System.Windows.Forms.Button();
+            this.StopButton = new System.Windows.Forms.Button();
             this.SelectSource = new System.Windows.Forms.ComboBox();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             this.ListBoxContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
@@ -913,6 +919,7 @@ namespace JalraLix.ArticleList
             this.lbArticles.Location = new System.Drawing.Point(61, 58);
             this.lbArticles.Name = "lbArticles";
             this.lbArticles.SelectionMode = System.Windows.Forms.SelectionMode.MultiExtended;
+            this.lbArticles.Sorted = true;
             this.lbArticles.Size = new System.Drawing.Size(153, 225);
             this.lbArticles.TabIndex = 4;
             this.lbArticles.MouseMove += new System.Windows.Forms.MouseEventHandler(this.lbArticles_MouseMove);
@@ -941,6 +948,17 @@ namespace JalraLix.ArticleList
             this.btnMakeList.UseVisualStyleBackColor = true;
             this.btnMakeList.Click += new System.EventHandler(this.btnMakeList_Click);
             // 
+            // StopButton
+            // 
+            this.StopButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.StopButton.Location = new System.Drawing.Point(6, 228);
+            this.StopButton.Name = "StopButton";
+            this.StopButton.Size = new System.Drawing.Size(49, 25);
+            this.StopButton.TabIndex = 19;
+            this.StopButton.Text = "Stop";
+            this.StopButton.UseVisualStyleBackColor = true;
+            this.StopButton.Click += new System.EventHandler(this.StopButton_Click);
+            // 
             // SelectSource
             // 
             this.SelectSource.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
@@ -952,6 +970,7 @@ namespace JalraLix.ArticleList
             this.SelectSource.Name = "SelectSource";
             this.SelectSource.Size = new System.Drawing.Size(208, 21);
             this.SelectSource.TabIndex = 17;
+            this.SelectSource.SelectionChangeCommitted += new System.EventHandler(this.SelectSource_SelectionChangeCommitted);
             // 
             // ListBoxContextMenu
             // 
@@ -1027,6 +1046,7 @@ namespace JalraLix.ArticleList
             this.Controls.Add(this.btnAdd);
             this.Controls.Add(this.btnArticlesListSave);
             this.Controls.Add(this.btnMakeList);
+            this.Controls.Add(this.StopButton);
             this.Controls.Add(this.btnArticlesListClear);
             this.Controls.Add(this.lbArticles);
             this.Controls.Add(this.btnRemoveArticle);
