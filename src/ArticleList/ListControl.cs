@@ -630,9 +630,11 @@ namespace JalraLix.ArticleList
                 if (lbArticles.SelectedItems.Count > 0)
                     txtNewArticle.Text = lbArticles.SelectedItem.ToString();
 
+                // Removed from the last selected up, since Mono's list box does not move the later
+                // selected indices down when an item before them goes.
                 while (lbArticles.SelectedItems.Count > 0)
                 {
-                    lbArticles.Items.Remove(lbArticles.SelectedItem);
+                    lbArticles.Items.RemoveAt(lbArticles.SelectedIndices[lbArticles.SelectedIndices.Count - 1]);
                     boolListIsNotSaved_ = true;
                 }
                 // Keeps the selection at the same position, or moves it to the item before when
