@@ -527,6 +527,9 @@ namespace JalraLix.ArticleList
             string s = (string)SelectSource.Items[i];
             SelectSource.Items.RemoveAt(i);
             SelectSource.Items.Insert(0, s);
+            // Removing the picked entry clears the box's text on Mono; picking it again at the front
+            // keeps it in the box.
+            SelectSource.SelectedIndex = 0;
             SelectSourceHistory[SourceKindComboBox.SelectedIndex].Clear();
             foreach (string src in SelectSource.Items)
             {

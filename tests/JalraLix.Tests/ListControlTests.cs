@@ -115,6 +115,7 @@ namespace JalraLix.Tests
             typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(box, new object[] { System.EventArgs.Empty });
             Assert.Equal("C", box.Items[0]);
+            Assert.Equal("C", box.Text);
             List.SaveHistory();
             Assert.Equal("C\0A\0B", Settings.Default.SelectSourceHistory);
         }
