@@ -6,11 +6,6 @@ namespace JalraLix.Tests
 {
     public class EditSettingsTests : WindowTest
     {
-        private static T Find<T>(Form dialog, string name) where T : Control
-        {
-            return (T)dialog.Controls.Find(name, true)[0];
-        }
-
         [Fact]
         public void OptionsAreEnabledOnlyWhenTheyCanTakeEffect()
         {

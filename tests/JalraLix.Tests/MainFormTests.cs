@@ -25,8 +25,8 @@ namespace JalraLix.Tests
             Assert.Single(Find<ComboBox>("SelectSource").Items);
             Later(dialog =>
             {
-                ((CheckBox)dialog.Controls.Find("DeleteHistoryCheckBox", true)[0]).Checked = true;
-                ((Button)dialog.Controls.Find("OkButton", true)[0]).PerformClick();
+                Find<CheckBox>(dialog, "DeleteHistoryCheckBox").Checked = true;
+                Find<Button>(dialog, "OkButton").PerformClick();
             });
             ((ToolStripMenuItem)Window.MainMenuStrip.Items["OptionsMenuItem"]).DropDownItems["SettingsMenuItem"].PerformClick();
             Assert.Empty(Find<ComboBox>("SelectSource").Items);

@@ -28,9 +28,14 @@ namespace JalraLix.Tests
             return Window;
         }
 
+        protected static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true)[0];
+        }
+
         protected T Find<T>(string name) where T : Control
         {
-            return (T)Window.Controls.Find(name, true)[0];
+            return Find<T>(Window, name);
         }
 
         protected ListControl List { get { return Find<ListControl>("listControl"); } }
