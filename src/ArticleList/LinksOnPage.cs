@@ -39,6 +39,9 @@ namespace JalraLix.ArticleList
                             "Make sure it is spelt correctly.");
                         return;
                     }
+                    // A page without the edit box, such as a login or denied page, holds no source.
+                    if (!our.Contains("<textarea"))
+                        throw new Exception("\"" + source + "\" could not be read: the wiki sent no edit box.");
                     // trim page
                     our = our.Substring(our.IndexOf("<textarea"));
                     our = our.Substring(0, our.IndexOf("</textarea>"));
@@ -50,7 +53,8 @@ namespace JalraLix.ArticleList
                     string author = "";
                     foreach (Match mat in wikiLinkReg.Matches(our)) 
                     {
-                        author = mat.Groups[1].Value;
+                        // The edit box holds the source HTML-escaped, so "Q&A" arrives as "Q&amp;A".
+                        author = System.Net.WebUtility.HtmlDecode(mat.Groups[1].Value);
                         // Skips empty targets, section links starting with "#", "simple:" links
                         // and targets with a two- or three-letter lowercase prefix and a colon.
                         if (author != "" && !Regex.IsMatch(author, @"(^[a-z]{2,3}:)|(simple:)") && !author.StartsWith("#"))

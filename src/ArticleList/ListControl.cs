@@ -361,16 +361,16 @@ namespace JalraLix.ArticleList
                 if (saveListDialog.ShowDialog() != DialogResult.OK)
                     return;
                 strListFile_ = saveListDialog.FileName;
-                System.IO.StreamWriter myOutput = new System.IO.StreamWriter(strListFile_, false, System.Text.Encoding.UTF8);
-                myOutput.Write(myStringBuilder);
-                myOutput.Close();
-                // Cleared only after the write, so any failure, which the catch below swallows
-                // silently, leaves the list marked unsaved.
+                using (System.IO.StreamWriter myOutput = new System.IO.StreamWriter(strListFile_, false, System.Text.Encoding.UTF8))
+                    myOutput.Write(myStringBuilder);
+                // Cleared only after the write, so any failure, which the catch below shows, leaves
+                // the list marked unsaved.
                 boolListIsNotSaved_ = false;
                 UpdateNumberOfArticles();
             }
-            catch
+            catch (Exception exc)
             {
+                MessageBox.Show(exc.Message);
             }
         }
 

@@ -80,7 +80,7 @@ namespace JalraLix.Tests
             Later(dialog =>
             {
                 foreach (Control c in dialog.Controls)
-                    if (c.GetType() == typeof(ComboBox) && c.Text == "" && file != null)
+                    if (c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown && file != null)
                         c.Text = file;
                 foreach (Control c in dialog.Controls)
                     if (c is Button && c.Text == button)
@@ -89,7 +89,7 @@ namespace JalraLix.Tests
         }
 
         [Fact]
-        public void SaveWritesAWikiListAndMarksTheListSavedUnlessCancelled()
+        public void SaveWritesAWikiListAndMarksTheListSavedUnlessCancelledOrFailed()
         {
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".txt");
             Open();
@@ -97,6 +97,16 @@ namespace JalraLix.Tests
             Add("Bar");
             AnswerSaveDialog(null, "Cancel");
             Find<Button>("btnArticlesListSave").PerformClick();
+            Assert.Equal("List*", Window.ListTabText);
+            Form shown = null;
+            AnswerSaveDialog("/sys/none.txt", "Save");
+            Later(dialog => Later(box =>
+            {
+                shown = box;
+                box.Close();
+            }));
+            Find<Button>("btnArticlesListSave").PerformClick();
+            Assert.NotNull(shown);
             Assert.Equal("List*", Window.ListTabText);
             AnswerSaveDialog(file, "Save");
             Find<Button>("btnArticlesListSave").PerformClick();

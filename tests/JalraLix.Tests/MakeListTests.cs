@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
+using JalraLix.ArticleList;
 using Xunit;
 
 namespace JalraLix.Tests
@@ -57,9 +58,9 @@ namespace JalraLix.Tests
             Open();
             Make(port, "Main Page");
             Assert.Equal(new[] { "Category:Lists", "Category:Pages", "Free content", "Help:Contents#Editing",
-                "Hypertext", "link", "Wiki" }, Titles());
+                "Hypertext", "link", "Q&A", "Wiki" }, Titles());
             Assert.Equal("Ready", StatusBarText("StatusLabel"));
-            Assert.Equal("7 pages", StatusBarText("PagesLabel"));
+            Assert.Equal("8 pages", StatusBarText("PagesLabel"));
             Window.Close();
             Open();
             Assert.Equal("Main Page", Find<ComboBox>("SelectSource").Items[0]);
@@ -87,11 +88,28 @@ namespace JalraLix.Tests
             }
         }
 
+        /// <summary>
+        /// Hands a list source the given page as the one it fetched.
+        /// </summary>
+        private class Fetched : IArticleListSource.IOwner
+        {
+            private string html_;
+            public Fetched(string html) { html_ = html; }
+            public string GetWeb(string url) { return html_; }
+            public void SetBusyState(bool busy) { }
+            public void BeginUpdate() { }
+            public bool ContainsArticle(string name) { return false; }
+            public void AddArticle(string name) { }
+        }
+
         [Fact]
-        public void AFailedRequestThrowsItsErrorInsteadOfLookingLikeAStop()
+        public void AFailedRequestOrAPageWithoutEditBoxGivesItsErrorInsteadOfLookingLikeAStop()
         {
             Open();
             Assert.Throws<WebException>(() => List.GetWeb("http://localhost:" + FreePort() + "/index.php"));
+            Exception error = Assert.Throws<Exception>(() => new LinksOnPage(new Fetched(
+                "<html><head><title>Login required</title></head></html>")).Get("en", "Secret"));
+            Assert.Equal("\"Secret\" could not be read: the wiki sent no edit box.", error.Message);
         }
     }
 }
