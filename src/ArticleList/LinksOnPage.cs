@@ -26,13 +26,13 @@ namespace JalraLix.ArticleList
                     string url = "http://" + Wiki.URL(wiki) +
                         "/index.php?title=" + encoded + "&action=edit";
                     // Null means the user stopped the request.
-                    string our = Owner.GetWeb(url);
-                    if (our == null)
+                    string html = Owner.GetWeb(url);
+                    if (html == null)
                     {
                         return;
                     }
                     // check for non-existent page
-                    if (our.Contains("<title>Article not found - Wikipedia, the free encyclopedia</title>"))
+                    if (html.Contains("<title>Article not found - Wikipedia, the free encyclopedia</title>"))
                     {
                         Owner.SetBusyState(false);
                         MessageBox.Show("\"" + source + "\" does not exist. " +
@@ -40,31 +40,31 @@ namespace JalraLix.ArticleList
                         return;
                     }
                     // A page without the edit box, such as a login or denied page, holds no source.
-                    if (!our.Contains("<textarea"))
+                    if (!html.Contains("<textarea"))
                         throw new Exception("\"" + source + "\" could not be read: the wiki sent no edit box.");
                     // trim page
-                    our = our.Substring(our.IndexOf("<textarea"));
-                    our = our.Substring(0, our.IndexOf("</textarea>"));
+                    html = html.Substring(html.IndexOf("<textarea"));
+                    html = html.Substring(0, html.IndexOf("</textarea>"));
 
                     // Ended in the caller's finally block.
                     Owner.BeginUpdate();
 
                     // get article links
-                    string author = "";
-                    foreach (Match mat in wikiLinkReg.Matches(our)) 
+                    string target = "";
+                    foreach (Match mat in wikiLinkReg.Matches(html)) 
                     {
                         // The edit box holds the source HTML-escaped, so "Q&A" arrives as "Q&amp;A".
-                        author = System.Net.WebUtility.HtmlDecode(mat.Groups[1].Value);
+                        target = System.Net.WebUtility.HtmlDecode(mat.Groups[1].Value);
                         // Skips empty targets, section links starting with "#", "simple:" links
                         // and targets with a two- or three-letter lowercase prefix and a colon.
-                        if (author != "" && !Regex.IsMatch(author, @"(^[a-z]{2,3}:)|(simple:)") && !author.StartsWith("#"))
+                        if (target != "" && !Regex.IsMatch(target, @"(^[a-z]{2,3}:)|(simple:)") && !target.StartsWith("#"))
                         {
                             // strip any beginning colon as it can conflict when
                             // constructing url queries.
-                            if (author.Length >= 2 && author[0] == ':')
-                                author = author.Substring(1);
-                            if (!Owner.ContainsArticle(author))
-                                Owner.AddArticle(author);
+                            if (target.Length >= 2 && target[0] == ':')
+                                target = target.Substring(1);
+                            if (!Owner.ContainsArticle(target))
+                                Owner.AddArticle(target);
                         }
                     }
         }
