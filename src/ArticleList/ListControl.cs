@@ -147,11 +147,11 @@ namespace JalraLix.ArticleList
                     first = false;
                 else
                     s += '\x7';
-                bool first2 = true;
+                bool firstEntry = true;
                 foreach (string src in list)
                 {
-                    if (first2 == true)
-                        first2 = false;
+                    if (firstEntry == true)
+                        firstEntry = false;
                     else
                         s += '\x0';
                     s += src;
@@ -168,14 +168,14 @@ namespace JalraLix.ArticleList
         {
             Properties.Settings settings = Properties.Settings.Default;
             string s = settings.SelectSourceHistory;
-            string[] ss = s.Split('\x7');
+            string[] segments = s.Split('\x7');
             int i = 0;
-            foreach (string sss in ss)
+            foreach (string segment in segments)
             {
-                if (sss != "")
+                if (segment != "")
                 {
-                    string[] sourses = sss.Split('\x0');
-                    foreach (string src in sourses)
+                    string[] entries = segment.Split('\x0');
+                    foreach (string src in entries)
                     {
                         if (i >= SelectSourceHistory.Length)
                             return; // guard for crazy history
@@ -330,10 +330,10 @@ namespace JalraLix.ArticleList
                 currentSourceIndex >= 0 
                 && !busy_;
             SortedCheckBox.Enabled = !busy_;
-            bool size_ = Count() > 0;
-            btnRemoveArticle.Enabled = size_;
-            btnArticlesListClear.Enabled = size_;
-            btnArticlesListSave.Enabled = size_;
+            bool hasArticles = Count() > 0;
+            btnRemoveArticle.Enabled = hasArticles;
+            btnArticlesListClear.Enabled = hasArticles;
+            btnArticlesListSave.Enabled = hasArticles;
             btnAdd.Enabled = true;
         }
 
@@ -768,11 +768,11 @@ namespace JalraLix.ArticleList
         private void ListBoxContextMenu_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // Remove needs a selection; the other items only need a non-empty list.
-            bool size_ = Count() > 0;
+            bool hasArticles = Count() > 0;
             RemoveMenuItem.Enabled = HasSelection();
-            ClearMenuItem.Enabled = size_;
-            SortAlphebeticallyMenuItem.Enabled = size_;
-            SaveMenuItem.Enabled = size_;
+            ClearMenuItem.Enabled = hasArticles;
+            SortAlphebeticallyMenuItem.Enabled = hasArticles;
+            SaveMenuItem.Enabled = hasArticles;
         }
 
         private void SortedCheckBox_CheckedChanged(object sender, EventArgs e)
