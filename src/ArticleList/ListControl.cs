@@ -245,8 +245,7 @@ namespace JalraLix.ArticleList
             // The article must be in the list: the redirect takes its position, then the old name
             // is removed. The redirect is inserted directly, without the duplicate check in
             // AddArticle.
-            int idx = 0;
-            idx = lbArticles.Items.IndexOf(article);
+            int idx = lbArticles.Items.IndexOf(article);
             lbArticles.Items.Insert(idx, redirect);
             RemoveArticleFromList(article);
             lbArticles.ClearSelected();
@@ -347,12 +346,10 @@ namespace JalraLix.ArticleList
                 // The text is built before the dialog opens. Each title becomes a numbered wiki
                 // list line, so "Foo" is written as "# [[Foo]]". Encoding.UTF8 writes a byte order
                 // mark.
-                string strLines = "";
                 System.Text.StringBuilder myStringBuilder = new System.Text.StringBuilder("");
                 for (int index = 0; index != lbArticles.Items.Count; ++index)
                 {
-                    strLines = lbArticles.Items[index].ToString();
-                    myStringBuilder.Append("# [[" + strLines + "]]\r\n");
+                    myStringBuilder.Append("# [[" + lbArticles.Items[index] + "]]\r\n");
                 }
                 // Offers the file last saved to as the default name.
                 if (strListFile_ != "")
