@@ -45,6 +45,8 @@ namespace JalraLix.ArticleList
                     // trim page
                     html = html.Substring(html.IndexOf("<textarea"));
                     html = html.Substring(0, html.IndexOf("</textarea>"));
+                    // The edit box holds the source HTML-escaped, so "Q&A" arrives as "Q&amp;A".
+                    html = System.Net.WebUtility.HtmlDecode(html);
 
                     // Ended in the caller's finally block.
                     Owner.BeginUpdate();
@@ -53,8 +55,7 @@ namespace JalraLix.ArticleList
                     string target = "";
                     foreach (Match mat in wikiLinkReg.Matches(html)) 
                     {
-                        // The edit box holds the source HTML-escaped, so "Q&A" arrives as "Q&amp;A".
-                        target = System.Net.WebUtility.HtmlDecode(mat.Groups[1].Value);
+                        target = mat.Groups[1].Value;
                         // Skips empty targets, section links starting with "#", "simple:" links
                         // and targets with a two- or three-letter lowercase prefix and a colon.
                         if (target != "" && !Regex.IsMatch(target, @"(^[a-z]{2,3}:)|(simple:)") && !target.StartsWith("#"))
